@@ -1,0 +1,63 @@
+using UnityEngine;
+
+/// <summary>
+/// Pop-up notices stack downward from child 0 of this object, which serves as a hidden template and
+/// is never counted.
+/// </summary>
+public class Notifications : MonoBehaviour
+{
+    public static int MoveDown = 0;
+    public static int MessCount = 0;
+    public static Transform ThisTrans; 
+    public AudioSource NewMess;
+    public static AudioSource MessSound;
+
+
+    /// <summary>
+    /// Rase 1, 2 and 3 pick a tint; any other value shows the text untinted.
+    /// </summary>
+    public static void SetMessageGen(int Rase, string Text)
+    {
+        FindObjectOfType<AudioManager>().Play("notif");
+       GameObject MezTrans = Instantiate(ThisTrans.GetChild(0).gameObject, Vector3.zero, Quaternion.identity, ThisTrans);
+
+        // Each live notice takes a 100-unit slot, so the third open notice (MessCount 2) lands at
+        // y = -200.
+        MezTrans.transform.localPosition = new Vector3(0, -100 * MessCount, 0);
+        MessCount++;
+
+        MezTrans.GetComponent<NotifMesage>().Mess = Text;
+        MezTrans.GetComponent<NotifMesage>().Race = Rase;
+        MezTrans.GetComponent<NotifMesage>().SetMess = true;
+        MezTrans.GetComponent<NotifMesage>().DoTimer = true;
+        MezTrans.SetActive(true);
+    }
+
+    void Start()
+    {
+        // The static methods rely on ThisTrans, so messages posted before this Start runs have no
+        // parent to clone from.
+        ThisTrans = transform; 
+        MessSound = NewMess;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // MoveDown counts notices that expired since the last frame, so two expiries lift every
+        // survivor by 200 in one step.
+        if (MoveDown > 0)
+        {
+            // Index 0 is the template and must stay where it is.
+            for (int i = 1; i < transform.childCount; i++)
+            {
+                float temp_y = transform.GetChild(i).localPosition.y;
+                transform.GetChild(i).localPosition = new Vector3(0, temp_y + 100 * MoveDown, 0);
+            }
+
+            MoveDown = 0 ;
+        }
+    }
+
+
+}

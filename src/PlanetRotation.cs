@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Spins a planet at a rate scaled by the shared simulation speed, so a speed of zero stops it.
+/// </summary>
+public class PlanetRotation : MonoBehaviour
+
+{
+    public bool PlanetAxesRot = false;
+    public float PlanetSpeed = 1.0f;
+
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (PlanetAxesRot)
+        {
+            // In tilted mode the x and z rates come from the planet's world position, so farther
+            // planets wobble faster.
+            transform.Rotate(transform.position.x * CameraMovement.StaticSimulSpeed * Time.deltaTime , PlanetSpeed * CameraMovement.StaticSimulSpeed * Time.deltaTime * 10 , transform.position.z * CameraMovement.StaticSimulSpeed * Time.deltaTime, Space.Self);
+        }
+        else
+        {
+            // The plain spin uses five times the y factor of tilted mode.
+            transform.Rotate(0, PlanetSpeed * CameraMovement.StaticSimulSpeed * 50 * Time.deltaTime, 0, Space.Self);
+        }
+    }
+}
