@@ -40,7 +40,7 @@ namespace UnityEngine
 
     public class Collision
     {
-        public Collision(Transform other)
+        internal Collision(Transform other)
         {
             transform = other;
         }
@@ -55,10 +55,10 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Vector3 origin;
-        public Vector3 direction;
+        internal Vector3 origin;
+        internal Vector3 direction;
 
-        public Ray(Vector3 origin, Vector3 direction)
+        internal Ray(Vector3 origin, Vector3 direction)
         {
             this.origin = origin;
             this.direction = direction / direction.magnitude;
