@@ -164,15 +164,11 @@ namespace UnityEngine
             Console.Error.WriteLine(e.GetType().Name + ": " + e.Message + " in " + where);
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
-        {
-            Resume(owner, routine);
-        }
-
         /// <summary>
-        /// Runs to the next yield: null waits a frame, WaitForSeconds that many scaled seconds.
+        /// Starts or resumes a coroutine and runs it to the next yield: null waits a frame,
+        /// WaitForSeconds that many scaled seconds.
         /// </summary>
-        static void Resume(MonoBehaviour owner, IEnumerator routine)
+        internal static void Resume(MonoBehaviour owner, IEnumerator routine)
         {
             try
             {

@@ -241,7 +241,7 @@ namespace UnityEngine
     {
         public void StartCoroutine(IEnumerator routine)
         {
-            Host.StartCoroutine(this, routine);
+            Host.Resume(this, routine);
         }
     }
 
