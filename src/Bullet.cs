@@ -21,7 +21,8 @@ public class Bullet : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Force scales with simulation speed, so at speed 0 bullets gain no thrust.
-        BL.AddRelativeForce(0, 0, Speed * Time.deltaTime * CameraMovement.StaticSimulSpeed, ForceMode.VelocityChange);
+        // Force scales with simulation speed through the scaled deltaTime, so at speed 0 bullets
+        // gain no thrust.
+        BL.AddRelativeForce(0, 0, Speed * Time.deltaTime, ForceMode.VelocityChange);
     }
 }

@@ -347,11 +347,11 @@ public class CargoShip : MonoBehaviour
                 // Within 10 units of the goal the ship moves five times faster.
                 if ((Goal.position - transform.position).magnitude < 10)
                 {
-                    transform.Translate(new Vector3(0, 0, 1) * Time.deltaTime * CameraMovement.StaticSimulSpeed * (GameLogic.BaseSpeed + GameLogic.SpeedRaceBased[Race - 1] + 1) * 5);
+                    transform.Translate(new Vector3(0, 0, 1) * Time.deltaTime * (GameLogic.BaseSpeed + GameLogic.SpeedRaceBased[Race - 1] + 1) * 5);
                 }
                 else
                 {
-                    transform.Translate(new Vector3(0, 0, 1) * Time.deltaTime * CameraMovement.StaticSimulSpeed * (GameLogic.BaseSpeed + GameLogic.SpeedRaceBased[Race - 1] + 1));
+                    transform.Translate(new Vector3(0, 0, 1) * Time.deltaTime * (GameLogic.BaseSpeed + GameLogic.SpeedRaceBased[Race - 1] + 1));
                 }
             }
             if (Goal != null)

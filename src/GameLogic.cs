@@ -133,6 +133,8 @@ public class GameLogic : MonoBehaviour
 
     private int MoreSupNovaChance = 1;
 
+    private bool GameOverStarted;
+
     [SerializeField] public Animator Transition;
 
 
@@ -223,11 +225,16 @@ public class GameLogic : MonoBehaviour
         Planet_KillPop = 10;
     }
     /// <summary>
-    /// Plays the exit transition, then waits 1.5 seconds before loading the scene. This can be
-    /// started on several frames while the end condition holds.
+    /// Plays the exit transition, then waits 1.5 seconds before loading the scene. Only the first
+    /// start runs; the later frames on which the end condition still holds start nothing.
     /// </summary>
     IEnumerator GameOver(string scene)
     {
+        if (GameOverStarted)
+        {
+            yield break;
+        }
+        GameOverStarted = true;
         Transition.SetTrigger("End");
 
         yield return new WaitForSeconds(1.5f);
@@ -642,12 +649,11 @@ public class GameLogic : MonoBehaviour
                 {
                     // AI races first catch up in houses to whichever rival has more. When already
                     // level, a 35% roll decides whether to build. Mathf.Pow returns a float that
-                    // is cast to int. Example: 50^3 = 125000. Once the exponent reaches about 5.5,
-                    // the cast goes past int range, so deep levels stop being affordable in
-                    // practice.
+                    // the check casts to long. Example: 50^3 = 125000. From 50^6 on the price is
+                    // past int range, so no stock can pay it and deep levels stop there.
                     if (Popul_HOUSE_A < Popul_HOUSE_H)
                     {
-                        if (Resou_A >= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_A))
+                        if (Resou_A >= (long)Mathf.Pow(BasicHouseValue, Popul_HOUSE_A))
                         {
                             Resou_A -= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_A);
                             Popul_HOUSE_A++;
@@ -655,7 +661,7 @@ public class GameLogic : MonoBehaviour
                     }
                     else if (Popul_HOUSE_A < Popul_HOUSE_O)
                     {
-                        if (Resou_A >= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_A))
+                        if (Resou_A >= (long)Mathf.Pow(BasicHouseValue, Popul_HOUSE_A))
                         {
                             Resou_A -= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_A);
                             Popul_HOUSE_A++;
@@ -664,7 +670,7 @@ public class GameLogic : MonoBehaviour
                     else
                     {
                         int ran = Random.Range(0, 100);
-                        if (ran < 35 && Resou_A >= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_A))
+                        if (ran < 35 && Resou_A >= (long)Mathf.Pow(BasicHouseValue, Popul_HOUSE_A))
                         {
                             Resou_A -= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_A);
                             Popul_HOUSE_A++;
@@ -676,7 +682,7 @@ public class GameLogic : MonoBehaviour
                     // BasicMineValue. Example: 2^5 = 32 for the sixth mine.
                     if (Resou_MINE_A < Resou_MINE_H)
                     {
-                        if (Resou_A >= (int)Mathf.Pow(BasicMineValue, Resou_MINE_A))
+                        if (Resou_A >= (long)Mathf.Pow(BasicMineValue, Resou_MINE_A))
                         {
                             Resou_A -= (int)Mathf.Pow(BasicMineValue, Resou_MINE_A);
                             Resou_MINE_A++;
@@ -684,7 +690,7 @@ public class GameLogic : MonoBehaviour
                     }
                     else if (Resou_MINE_A < Resou_MINE_O)
                     {
-                        if (Resou_A >= (int)Mathf.Pow(BasicMineValue, Resou_MINE_A))
+                        if (Resou_A >= (long)Mathf.Pow(BasicMineValue, Resou_MINE_A))
                         {
                             Resou_A -= (int)Mathf.Pow(BasicMineValue, Resou_MINE_A);
                             Resou_MINE_A++;
@@ -693,7 +699,7 @@ public class GameLogic : MonoBehaviour
                     else
                     {
                         int ran = Random.Range(0, 100);
-                        if (ran < 35 && Resou_A >= (int)Mathf.Pow(BasicMineValue, Resou_MINE_A))
+                        if (ran < 35 && Resou_A >= (long)Mathf.Pow(BasicMineValue, Resou_MINE_A))
                         {
                             Resou_A -= (int)Mathf.Pow(BasicMineValue, Resou_MINE_A);
                             Resou_MINE_A++;
@@ -704,7 +710,7 @@ public class GameLogic : MonoBehaviour
                 {
                     if (Popul_HOUSE_H < Popul_HOUSE_A)
                     {
-                        if (Resou_H >= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_H))
+                        if (Resou_H >= (long)Mathf.Pow(BasicHouseValue, Popul_HOUSE_H))
                         {
                             Resou_H -= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_H);
                             Popul_HOUSE_H++;
@@ -712,7 +718,7 @@ public class GameLogic : MonoBehaviour
                     }
                     else if (Popul_HOUSE_H < Popul_HOUSE_O)
                     {
-                        if (Resou_H >= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_H))
+                        if (Resou_H >= (long)Mathf.Pow(BasicHouseValue, Popul_HOUSE_H))
                         {
                             Resou_H -= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_H);
                             Popul_HOUSE_H++;
@@ -721,7 +727,7 @@ public class GameLogic : MonoBehaviour
                     else
                     {
                         int ran = Random.Range(0, 100);
-                        if (ran < 35 && Resou_H >= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_H))
+                        if (ran < 35 && Resou_H >= (long)Mathf.Pow(BasicHouseValue, Popul_HOUSE_H))
                         {
                             Resou_H -= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_H);
                             Popul_HOUSE_H++;
@@ -731,7 +737,7 @@ public class GameLogic : MonoBehaviour
 
                     if (Resou_MINE_H < Resou_MINE_A)
                     {
-                        if (Resou_H >= (int)Mathf.Pow(BasicMineValue, Resou_MINE_H))
+                        if (Resou_H >= (long)Mathf.Pow(BasicMineValue, Resou_MINE_H))
                         {
                             Resou_H -= (int)Mathf.Pow(BasicMineValue, Resou_MINE_H);
                             Resou_MINE_H++;
@@ -739,7 +745,7 @@ public class GameLogic : MonoBehaviour
                     }
                     else if (Resou_MINE_H < Resou_MINE_O)
                     {
-                        if (Resou_H >= (int)Mathf.Pow(BasicMineValue, Resou_MINE_H))
+                        if (Resou_H >= (long)Mathf.Pow(BasicMineValue, Resou_MINE_H))
                         {
                             Resou_H -= (int)Mathf.Pow(BasicMineValue, Resou_MINE_H);
                             Resou_MINE_H++;
@@ -748,7 +754,7 @@ public class GameLogic : MonoBehaviour
                     else
                     {
                         int ran = Random.Range(0, 100);
-                        if (ran < 35 && Resou_H >= (int)Mathf.Pow(BasicMineValue, Resou_MINE_H))
+                        if (ran < 35 && Resou_H >= (long)Mathf.Pow(BasicMineValue, Resou_MINE_H))
                         {
                             Resou_H -= (int)Mathf.Pow(BasicMineValue, Resou_MINE_H);
                             Resou_MINE_H++;
@@ -759,7 +765,7 @@ public class GameLogic : MonoBehaviour
                 {
                     if (Popul_HOUSE_O < Popul_HOUSE_A)
                     {
-                        if (Resou_O >= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_O))
+                        if (Resou_O >= (long)Mathf.Pow(BasicHouseValue, Popul_HOUSE_O))
                         {
                             Resou_O -= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_O);
                             Popul_HOUSE_O++;
@@ -767,7 +773,7 @@ public class GameLogic : MonoBehaviour
                     }
                     else if (Popul_HOUSE_O < Popul_HOUSE_H)
                     {
-                        if (Resou_O >= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_O))
+                        if (Resou_O >= (long)Mathf.Pow(BasicHouseValue, Popul_HOUSE_O))
                         {
                             Resou_O -= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_O);
                             Popul_HOUSE_O++;
@@ -776,7 +782,7 @@ public class GameLogic : MonoBehaviour
                     else
                     {
                         int ran = Random.Range(0, 100);
-                        if (ran < 35 && Resou_O >= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_O))
+                        if (ran < 35 && Resou_O >= (long)Mathf.Pow(BasicHouseValue, Popul_HOUSE_O))
                         {
                             Resou_O -= (int)Mathf.Pow(BasicHouseValue, Popul_HOUSE_O);
                             Popul_HOUSE_O++;
@@ -786,7 +792,7 @@ public class GameLogic : MonoBehaviour
 
                     if (Resou_MINE_O < Resou_MINE_A)
                     {
-                        if (Resou_O >= (int)Mathf.Pow(BasicMineValue, Resou_MINE_O))
+                        if (Resou_O >= (long)Mathf.Pow(BasicMineValue, Resou_MINE_O))
                         {
                             Resou_O -= (int)Mathf.Pow(BasicMineValue, Resou_MINE_O);
                             Resou_MINE_O++;
@@ -794,7 +800,7 @@ public class GameLogic : MonoBehaviour
                     }
                     else if (Resou_MINE_O < Resou_MINE_H)
                     {
-                        if (Resou_O >= (int)Mathf.Pow(BasicMineValue, Resou_MINE_O))
+                        if (Resou_O >= (long)Mathf.Pow(BasicMineValue, Resou_MINE_O))
                         {
                             Resou_O -= (int)Mathf.Pow(BasicMineValue, Resou_MINE_O);
                             Resou_MINE_O++;
@@ -803,7 +809,7 @@ public class GameLogic : MonoBehaviour
                     else
                     {
                         int ran = Random.Range(0, 100);
-                        if (ran < 35 && Resou_O >= (int)Mathf.Pow(BasicMineValue, Resou_MINE_O))
+                        if (ran < 35 && Resou_O >= (long)Mathf.Pow(BasicMineValue, Resou_MINE_O))
                         {
                             Resou_O -= (int)Mathf.Pow(BasicMineValue, Resou_MINE_O);
                             Resou_MINE_O++;

@@ -22,8 +22,9 @@ public class Notifications : MonoBehaviour
        GameObject MezTrans = Instantiate(ThisTrans.GetChild(0).gameObject, Vector3.zero, Quaternion.identity, ThisTrans);
 
         // Each live notice takes a 100-unit slot, so the third open notice (MessCount 2) lands at
-        // y = -200.
-        MezTrans.transform.localPosition = new Vector3(0, -100 * MessCount, 0);
+        // y = -200. A lift still pending in MoveDown moves this notice too, so it starts that
+        // many slots lower.
+        MezTrans.transform.localPosition = new Vector3(0, -100 * (MessCount + MoveDown), 0);
         MessCount++;
 
         MezTrans.GetComponent<NotifMesage>().Mess = Text;

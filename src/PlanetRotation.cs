@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Spins a planet at a rate scaled by the shared simulation speed, so a speed of zero stops it.
+/// Spins a planet at a rate scaled by the shared simulation speed through the scaled deltaTime,
+/// so a speed of zero stops it.
 /// </summary>
 public class PlanetRotation : MonoBehaviour
 
@@ -21,12 +22,12 @@ public class PlanetRotation : MonoBehaviour
         {
             // In tilted mode the x and z rates come from the planet's world position, so farther
             // planets wobble faster.
-            transform.Rotate(transform.position.x * CameraMovement.StaticSimulSpeed * Time.deltaTime , PlanetSpeed * CameraMovement.StaticSimulSpeed * Time.deltaTime * 10 , transform.position.z * CameraMovement.StaticSimulSpeed * Time.deltaTime, Space.Self);
+            transform.Rotate(transform.position.x * Time.deltaTime , PlanetSpeed * Time.deltaTime * 10 , transform.position.z * Time.deltaTime, Space.Self);
         }
         else
         {
             // The plain spin uses five times the y factor of tilted mode.
-            transform.Rotate(0, PlanetSpeed * CameraMovement.StaticSimulSpeed * 50 * Time.deltaTime, 0, Space.Self);
+            transform.Rotate(0, PlanetSpeed * 50 * Time.deltaTime, 0, Space.Self);
         }
     }
 }

@@ -75,12 +75,12 @@ public class PlayerControlingUI : MonoBehaviour
             Cargo2.GetComponent<UnityEngine.UI.Image>().color = BLUE;
 
             
-            // Tech levels start at 1, so level n reads TechResCOST[n-1]. A level of 0 or one past
-            // the table's end makes this index throw, which stops the rest of this frame's update.
-            Research1.text = string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_A[0]-1]);
-            Research2.text = string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_A[1]-1]);
-            Research3.text = string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_A[2]-1]);
-            Research4.text = string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_A[3]-1]);
+            // Tech levels start at 1, so level n reads TechResCOST[n-1]. Level 4, one past the
+            // table's end, is the last: it has no price, and its label stays blank.
+            Research1.text = GameLogic.TechRes_A[0] != 4 ? string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_A[0]-1]) : string.Empty;
+            Research2.text = GameLogic.TechRes_A[1] != 4 ? string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_A[1]-1]) : string.Empty;
+            Research3.text = GameLogic.TechRes_A[2] != 4 ? string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_A[2]-1]) : string.Empty;
+            Research4.text = GameLogic.TechRes_A[3] != 4 ? string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_A[3]-1]) : string.Empty;
         }
         if (GameLogic.SideChosen == 2) 
         {
@@ -103,10 +103,10 @@ public class PlayerControlingUI : MonoBehaviour
             Cargo2.GetComponent<UnityEngine.UI.Image>().color = RED;
 
             
-            Research1.text = string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_H[0]-1]);
-            Research2.text = string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_H[1]-1]);
-            Research3.text = string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_H[2]-1]);
-            Research4.text = string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_H[3]-1]);
+            Research1.text = GameLogic.TechRes_H[0] != 4 ? string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_H[0]-1]) : string.Empty;
+            Research2.text = GameLogic.TechRes_H[1] != 4 ? string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_H[1]-1]) : string.Empty;
+            Research3.text = GameLogic.TechRes_H[2] != 4 ? string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_H[2]-1]) : string.Empty;
+            Research4.text = GameLogic.TechRes_H[3] != 4 ? string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_H[3]-1]) : string.Empty;
             
         }
         if (GameLogic.SideChosen == 3) 
@@ -129,10 +129,10 @@ public class PlayerControlingUI : MonoBehaviour
             Cargo1.GetComponent<UnityEngine.UI.Image>().color = BLUE;
             Cargo2.GetComponent<UnityEngine.UI.Image>().color = YELLOW;
 
-            Research1.text = string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_O[0]-1]);
-            Research2.text = string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_O[1]-1]);
-            Research3.text = string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_O[2]-1]);
-            Research4.text = string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_O[3]-1]);
+            Research1.text = GameLogic.TechRes_O[0] != 4 ? string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_O[0]-1]) : string.Empty;
+            Research2.text = GameLogic.TechRes_O[1] != 4 ? string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_O[1]-1]) : string.Empty;
+            Research3.text = GameLogic.TechRes_O[2] != 4 ? string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_O[2]-1]) : string.Empty;
+            Research4.text = GameLogic.TechRes_O[3] != 4 ? string.Empty + (GameLogic.TechResCOST[GameLogic.TechRes_O[3]-1]) : string.Empty;
         }
     }
 
@@ -147,9 +147,9 @@ public class PlayerControlingUI : MonoBehaviour
         Debug.Log("Buy House");
         if (GameLogic.SideChosen == 1) 
         {
-            // The cast to int happens before the comparison, so the check and the deduction use
-            // the same truncated value and resources never go below zero here.
-            if (GameLogic.Resou_A >= (int)Mathf.Pow(GameLogic.BasicHouseValue,GameLogic.Popul_HOUSE_A))
+            // The check casts to long, so a price past int range is never affordable; a price
+            // that passes it fits the int deduction, and resources never go below zero here.
+            if (GameLogic.Resou_A >= (long)Mathf.Pow(GameLogic.BasicHouseValue,GameLogic.Popul_HOUSE_A))
             {
                 GameLogic.Resou_A -= (int)Mathf.Pow(GameLogic.BasicHouseValue,GameLogic.Popul_HOUSE_A);
                 GameLogic.Popul_HOUSE_A++;
@@ -157,7 +157,7 @@ public class PlayerControlingUI : MonoBehaviour
         }
         else if (GameLogic.SideChosen == 2) 
         {
-            if (GameLogic.Resou_H >= (int)Mathf.Pow(GameLogic.BasicHouseValue,GameLogic.Popul_HOUSE_H))
+            if (GameLogic.Resou_H >= (long)Mathf.Pow(GameLogic.BasicHouseValue,GameLogic.Popul_HOUSE_H))
             {
                 GameLogic.Resou_H -= (int)Mathf.Pow(GameLogic.BasicHouseValue,GameLogic.Popul_HOUSE_H);
                 GameLogic.Popul_HOUSE_H++;
@@ -165,7 +165,7 @@ public class PlayerControlingUI : MonoBehaviour
         }
         else if (GameLogic.SideChosen == 3) 
         {
-             if (GameLogic.Resou_O >= (int)Mathf.Pow(GameLogic.BasicHouseValue,GameLogic.Popul_HOUSE_O))
+             if (GameLogic.Resou_O >= (long)Mathf.Pow(GameLogic.BasicHouseValue,GameLogic.Popul_HOUSE_O))
             {
                 GameLogic.Resou_O -= (int)Mathf.Pow(GameLogic.BasicHouseValue,GameLogic.Popul_HOUSE_O);
                 GameLogic.Popul_HOUSE_O++;
@@ -181,7 +181,7 @@ public class PlayerControlingUI : MonoBehaviour
         Debug.Log("Buy Mine");
         if (GameLogic.SideChosen == 1) 
         {
-             if (GameLogic.Resou_A >= (int)Mathf.Pow(GameLogic.BasicMineValue,GameLogic.Resou_MINE_A))
+             if (GameLogic.Resou_A >= (long)Mathf.Pow(GameLogic.BasicMineValue,GameLogic.Resou_MINE_A))
             {
                 GameLogic.Resou_A -= (int)Mathf.Pow(GameLogic.BasicMineValue,GameLogic.Resou_MINE_A);
                 GameLogic.Resou_MINE_A++;
@@ -189,7 +189,7 @@ public class PlayerControlingUI : MonoBehaviour
         }
         else if (GameLogic.SideChosen == 2) 
         {
-             if (GameLogic.Resou_H >= (int)Mathf.Pow(GameLogic.BasicMineValue,GameLogic.Resou_MINE_H))
+             if (GameLogic.Resou_H >= (long)Mathf.Pow(GameLogic.BasicMineValue,GameLogic.Resou_MINE_H))
             {
                 GameLogic.Resou_H -= (int)Mathf.Pow(GameLogic.BasicMineValue,GameLogic.Resou_MINE_H);
                 GameLogic.Resou_MINE_H++;
@@ -197,7 +197,7 @@ public class PlayerControlingUI : MonoBehaviour
         }
         else if (GameLogic.SideChosen == 3) 
         {
-             if (GameLogic.Resou_O >= (int)Mathf.Pow(GameLogic.BasicMineValue,GameLogic.Resou_MINE_O))
+             if (GameLogic.Resou_O >= (long)Mathf.Pow(GameLogic.BasicMineValue,GameLogic.Resou_MINE_O))
             {
                 GameLogic.Resou_O -= (int)Mathf.Pow(GameLogic.BasicMineValue,GameLogic.Resou_MINE_O);
                 GameLogic.Resou_MINE_O++;
@@ -212,8 +212,8 @@ public class PlayerControlingUI : MonoBehaviour
         if (GameLogic.SideChosen == 1) 
         {
             // The affordability check uses the same index as the deduction, so the level must be
-            // read before it is incremented.
-            if (GameLogic.Research_A >= 1 && GameLogic.Resou_A >= GameLogic.TechResCOST[GameLogic.TechRes_A[0]-1])
+            // read before it is incremented. Level 4 is the last, as for the rival races.
+            if (GameLogic.TechRes_A[0] != 4 && GameLogic.Research_A >= 1 && GameLogic.Resou_A >= GameLogic.TechResCOST[GameLogic.TechRes_A[0]-1])
             {
                 // Random.Range with int bounds excludes the upper bound, so this yields 1 to 5.
                 int Casualties = UnityEngine.Random.Range(0,5)+1;
@@ -232,7 +232,7 @@ public class PlayerControlingUI : MonoBehaviour
         }
         else if (GameLogic.SideChosen == 2) 
         {
-            if (GameLogic.Research_H >= 1 && GameLogic.Resou_H >= GameLogic.TechResCOST[GameLogic.TechRes_H[0]-1])
+            if (GameLogic.TechRes_H[0] != 4 && GameLogic.Research_H >= 1 && GameLogic.Resou_H >= GameLogic.TechResCOST[GameLogic.TechRes_H[0]-1])
             {
                 int Casualties = UnityEngine.Random.Range(0,5)+1;
                 Casualties = (GameLogic.Popul_H / 5) * Casualties;
@@ -245,7 +245,7 @@ public class PlayerControlingUI : MonoBehaviour
         }
         else if (GameLogic.SideChosen == 3) 
         {
-             if (GameLogic.Research_O >= 1 && GameLogic.Resou_O >= GameLogic.TechResCOST[GameLogic.TechRes_O[0]-1])
+             if (GameLogic.TechRes_O[0] != 4 && GameLogic.Research_O >= 1 && GameLogic.Resou_O >= GameLogic.TechResCOST[GameLogic.TechRes_O[0]-1])
             {
                 int Casualties = UnityEngine.Random.Range(0,5)+1;
                 Casualties = (GameLogic.Popul_O / 5) * Casualties;
@@ -267,7 +267,7 @@ public class PlayerControlingUI : MonoBehaviour
         Debug.Log("Buy TechDef");
         if (GameLogic.SideChosen == 1) 
         {
-            if (GameLogic.Research_A >= 1 && GameLogic.Resou_A >= GameLogic.TechResCOST[GameLogic.TechRes_A[1]-1])
+            if (GameLogic.TechRes_A[1] != 4 && GameLogic.Research_A >= 1 && GameLogic.Resou_A >= GameLogic.TechResCOST[GameLogic.TechRes_A[1]-1])
             {
                 int Casualties = UnityEngine.Random.Range(0,5)+1;
                 Casualties = (GameLogic.Popul_A / 5) * Casualties;
@@ -280,7 +280,7 @@ public class PlayerControlingUI : MonoBehaviour
         }
         else if (GameLogic.SideChosen == 2) 
         {
-            if (GameLogic.Research_H >= 1 && GameLogic.Resou_H >= GameLogic.TechResCOST[GameLogic.TechRes_H[1]-1])
+            if (GameLogic.TechRes_H[1] != 4 && GameLogic.Research_H >= 1 && GameLogic.Resou_H >= GameLogic.TechResCOST[GameLogic.TechRes_H[1]-1])
             {
                 int Casualties = UnityEngine.Random.Range(0,5)+1;
                 Casualties = (GameLogic.Popul_H / 5) * Casualties;
@@ -293,7 +293,7 @@ public class PlayerControlingUI : MonoBehaviour
         }
         else if (GameLogic.SideChosen == 3) 
         {
-            if (GameLogic.Research_O >= 1 && GameLogic.Resou_O >= GameLogic.TechResCOST[GameLogic.TechRes_O[1]-1])
+            if (GameLogic.TechRes_O[1] != 4 && GameLogic.Research_O >= 1 && GameLogic.Resou_O >= GameLogic.TechResCOST[GameLogic.TechRes_O[1]-1])
             {
                 int Casualties = UnityEngine.Random.Range(0,5)+1;
                 Casualties = (GameLogic.Popul_O / 5) * Casualties;
@@ -314,7 +314,7 @@ public class PlayerControlingUI : MonoBehaviour
         Debug.Log("Buy TechSpeed");
         if (GameLogic.SideChosen == 1) 
         {
-            if (GameLogic.Research_A >= 1 && GameLogic.Resou_A >= GameLogic.TechResCOST[GameLogic.TechRes_A[2]-1])
+            if (GameLogic.TechRes_A[2] != 4 && GameLogic.Research_A >= 1 && GameLogic.Resou_A >= GameLogic.TechResCOST[GameLogic.TechRes_A[2]-1])
             {
                 int Casualties = UnityEngine.Random.Range(0,5)+1;
                 Casualties = (GameLogic.Popul_A / 5) * Casualties;
@@ -327,7 +327,7 @@ public class PlayerControlingUI : MonoBehaviour
         }
         else if (GameLogic.SideChosen == 2) 
         {
-            if (GameLogic.Research_H >= 1 && GameLogic.Resou_H >= GameLogic.TechResCOST[GameLogic.TechRes_H[2]-1])
+            if (GameLogic.TechRes_H[2] != 4 && GameLogic.Research_H >= 1 && GameLogic.Resou_H >= GameLogic.TechResCOST[GameLogic.TechRes_H[2]-1])
             {
                 int Casualties = UnityEngine.Random.Range(0,5)+1;
                 Casualties = (GameLogic.Popul_H / 5) * Casualties;
@@ -340,7 +340,7 @@ public class PlayerControlingUI : MonoBehaviour
         }
         else if (GameLogic.SideChosen == 3) 
         {
-            if (GameLogic.Research_O >= 1 && GameLogic.Resou_O >= GameLogic.TechResCOST[GameLogic.TechRes_O[2]-1])
+            if (GameLogic.TechRes_O[2] != 4 && GameLogic.Research_O >= 1 && GameLogic.Resou_O >= GameLogic.TechResCOST[GameLogic.TechRes_O[2]-1])
             {
                 int Casualties = UnityEngine.Random.Range(0,5)+1;
                 Casualties = (GameLogic.Popul_O / 5) * Casualties;
@@ -361,7 +361,7 @@ public class PlayerControlingUI : MonoBehaviour
         Debug.Log("Buy TechCargo");
         if (GameLogic.SideChosen == 1) 
         {
-            if (GameLogic.Research_A >= 1 && GameLogic.Resou_A >= GameLogic.TechResCOST[GameLogic.TechRes_A[3]-1])
+            if (GameLogic.TechRes_A[3] != 4 && GameLogic.Research_A >= 1 && GameLogic.Resou_A >= GameLogic.TechResCOST[GameLogic.TechRes_A[3]-1])
             {
                 int Casualties = UnityEngine.Random.Range(0,5)+1;
                 Casualties = (GameLogic.Popul_A / 5) * Casualties;
@@ -374,7 +374,7 @@ public class PlayerControlingUI : MonoBehaviour
         }
         else if (GameLogic.SideChosen == 2) 
         {
-            if (GameLogic.Research_H >= 1 && GameLogic.Resou_H >= GameLogic.TechResCOST[GameLogic.TechRes_H[3]-1])
+            if (GameLogic.TechRes_H[3] != 4 && GameLogic.Research_H >= 1 && GameLogic.Resou_H >= GameLogic.TechResCOST[GameLogic.TechRes_H[3]-1])
             {
                 int Casualties = UnityEngine.Random.Range(0,5)+1;
                 Casualties = (GameLogic.Popul_H / 5) * Casualties;
@@ -387,7 +387,7 @@ public class PlayerControlingUI : MonoBehaviour
         }
         else if (GameLogic.SideChosen == 3) 
         {
-            if (GameLogic.Research_O >= 1 && GameLogic.Resou_O >= GameLogic.TechResCOST[GameLogic.TechRes_O[3]-1])
+            if (GameLogic.TechRes_O[3] != 4 && GameLogic.Research_O >= 1 && GameLogic.Resou_O >= GameLogic.TechResCOST[GameLogic.TechRes_O[3]-1])
             {
                 int Casualties = UnityEngine.Random.Range(0,5)+1;
                 Casualties = (GameLogic.Popul_O / 5) * Casualties;

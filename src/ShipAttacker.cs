@@ -54,7 +54,7 @@ public class ShipAttacker : MonoBehaviour
 				GameLogic.Popul_A = GameLogic.Popul_A - Death;
 				// Notifies only when the player controls the attacked planet.
 				if (GameLogic.SideChosen == 1) { Notifications.SetMessageGen(2, "Attack on planet. "+ Death+ " Died."); }
-				GameLogic.AH_H_Ship = GameLogic.AH_H_Ship - 1 ;
+				if (MainGoalNum == 1) { GameLogic.AH_H_Ship--; } else if (MainGoalNum == 3) { GameLogic.HO_H_Ship--; }
 				GameLogic.ApreferTo_H = 1;
 				Destroy(transform.gameObject);
 			}
@@ -63,7 +63,7 @@ public class ShipAttacker : MonoBehaviour
 				int Death = GameLogic.Planet_KillPop * (GameLogic.BaseAttack + GameLogic.AttackRaceBased[2])* GameLogic.TechRes_O[0] ;
 				GameLogic.Popul_A = GameLogic.Popul_A - Death;
 				if (GameLogic.SideChosen == 1) { Notifications.SetMessageGen(3, "Attack on planet. " +Death+ " Died."); }
-				GameLogic.OA_O_Ship = GameLogic.OA_O_Ship - 1;
+				if (MainGoalNum == 2) { GameLogic.HO_O_Ship--; } else if (MainGoalNum == 1) { GameLogic.OA_O_Ship--; }
 				GameLogic.ApreferTo_O = 1;
 				Destroy(transform.gameObject);
 			}
@@ -74,7 +74,7 @@ public class ShipAttacker : MonoBehaviour
 				int Death = GameLogic.Planet_KillPop * (GameLogic.BaseAttack + GameLogic.AttackRaceBased[0])* GameLogic.TechRes_A[0] ;
 				GameLogic.Popul_H = GameLogic.Popul_H - Death;
 				if (GameLogic.SideChosen == 2) { Notifications.SetMessageGen(1, "Attack on planet. "+Death+" Died."); }
-				GameLogic.AH_A_Ship = GameLogic.AH_A_Ship - 1;
+				if (MainGoalNum == 2) { GameLogic.AH_A_Ship--; } else if (MainGoalNum == 3) { GameLogic.OA_A_Ship--; }
 				GameLogic.HpreferTo_A = 1;
 				Destroy(transform.gameObject);
 			}
@@ -83,7 +83,7 @@ public class ShipAttacker : MonoBehaviour
 				int Death = GameLogic.Planet_KillPop * (GameLogic.BaseAttack + GameLogic.AttackRaceBased[2])* GameLogic.TechRes_O[0];
 				GameLogic.Popul_H = GameLogic.Popul_H - Death;
 				if (GameLogic.SideChosen == 2) { Notifications.SetMessageGen(3, "Attack on planet. " + Death + " Died."); }
-				GameLogic.HO_O_Ship = GameLogic.HO_O_Ship - 1 ;
+				if (MainGoalNum == 2) { GameLogic.HO_O_Ship--; } else if (MainGoalNum == 1) { GameLogic.OA_O_Ship--; }
 				GameLogic.HpreferTo_O = 1;
 				Destroy(transform.gameObject);
 			}
@@ -94,7 +94,7 @@ public class ShipAttacker : MonoBehaviour
 				int Death = GameLogic.Planet_KillPop  * (GameLogic.BaseAttack + GameLogic.AttackRaceBased[0]) * GameLogic.TechRes_A[0];
 				GameLogic.Popul_O = GameLogic.Popul_O - Death;
 				if (GameLogic.SideChosen == 3) { Notifications.SetMessageGen(1, "Attack on planet. "+Death+" Died."); }
-				GameLogic.OA_A_Ship = GameLogic.OA_A_Ship - 1;
+				if (MainGoalNum == 2) { GameLogic.AH_A_Ship--; } else if (MainGoalNum == 3) { GameLogic.OA_A_Ship--; }
 				GameLogic.OpreferTo_A = 1;
 				Destroy(transform.gameObject);
 			}
@@ -103,7 +103,7 @@ public class ShipAttacker : MonoBehaviour
 				int Death = GameLogic.Planet_KillPop* (GameLogic.BaseAttack + GameLogic.AttackRaceBased[1]) * GameLogic.TechRes_H[0];
 				GameLogic.Popul_O = GameLogic.Popul_O - Death;
 				if (GameLogic.SideChosen == 3) { Notifications.SetMessageGen(2, "Attack on planet. " + Death + " Died."); }
-				GameLogic.HO_H_Ship = GameLogic.HO_H_Ship - 1;
+				if (MainGoalNum == 1) { GameLogic.AH_H_Ship--; } else if (MainGoalNum == 3) { GameLogic.HO_H_Ship--; }
 				GameLogic.OpreferTo_H = 1;
 				Destroy(transform.gameObject);
 			}
@@ -202,8 +202,8 @@ public class ShipAttacker : MonoBehaviour
 
 
 			// Within 10 units of the main goal, speed is multiplied by 5 to ram the planet.
-			if (HaveMainGoal && HaveFuel)  {  if ((Goal.position - transform.position).magnitude < 10) { transform.Translate(new Vector3(0, 0, 1) * Time.deltaTime*CameraMovement.StaticSimulSpeed * GameLogic.BaseSpeed * 5); } else {transform.Translate(new Vector3(0, 0, 1) * Time.deltaTime * CameraMovement.StaticSimulSpeed * GameLogic.BaseSpeed);}}
-			else if (HaveFuel)  {  if (Goal != null) { if ((Goal.position - transform.position).magnitude > 2) { transform.Translate(new Vector3(0, 0, 1) * Time.deltaTime * CameraMovement.StaticSimulSpeed * GameLogic.BaseSpeed); } }
+			if (HaveMainGoal && HaveFuel)  {  if ((Goal.position - transform.position).magnitude < 10) { transform.Translate(new Vector3(0, 0, 1) * Time.deltaTime * GameLogic.BaseSpeed * 5); } else {transform.Translate(new Vector3(0, 0, 1) * Time.deltaTime * GameLogic.BaseSpeed);}}
+			else if (HaveFuel)  {  if (Goal != null) { if ((Goal.position - transform.position).magnitude > 2) { transform.Translate(new Vector3(0, 0, 1) * Time.deltaTime * GameLogic.BaseSpeed); } }
 
 															if (Timer > 0.5f) {
 																Instantiate(ThisBullet, transform.position, transform.rotation, transform.parent);

@@ -55,6 +55,13 @@ public class JobTests : GameTest
         Assert.True(GameLogic.Popul_A < 1000);
         Assert.All(Notices(), text => Assert.StartsWith("Accident during research. Casualties: ", text));
         Assert.Equal("250000", Script<PlayerControlingUI>().Research1.text);
+        // Level 4 is the last: a further press buys nothing, and its label goes blank.
+        GameLogic.TechRes_A[0] = 3;
+        GameLogic.Research_A = 2;
+        GameLogic.Resou_A = 1000000;
+        Run("click PlayerControlingUI BuyTechAttack", "click PlayerControlingUI BuyTechAttack", "wait 0.1");
+        Assert.Equal((4, 1, 500000, ""), (GameLogic.TechRes_A[0], GameLogic.Research_A, GameLogic.Resou_A, Script<PlayerControlingUI>().Research1.text));
+        Assert.DoesNotContain("Exception", Errors.ToString());
     }
 
     [Fact]
@@ -151,7 +158,8 @@ public class JobTests : GameTest
         GameLogic.Agress_A_H = 0;
         GameLogic.Agress_O_A = 0;
         Run("wait 1.4");
-        Assert.Contains("trigger Transition End", Printed.ToString());
+        // The end holds on every frame, but the transition starts once.
+        Assert.Single(Regex.Matches(Printed.ToString(), "trigger Transition End"));
         Assert.DoesNotContain("scene killed", Printed.ToString());
         Run("wait 0.2");
         Assert.Contains("scene killed", Printed.ToString());
