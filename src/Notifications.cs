@@ -14,24 +14,24 @@ public class Notifications : MonoBehaviour
 
 
     /// <summary>
-    /// Rase 1, 2 and 3 pick a tint; any other value shows the text untinted.
+    /// Race 1, 2 and 3 pick a tint; any other value shows the text untinted.
     /// </summary>
-    public static void SetMessageGen(int Rase, string Text)
+    public static void SetMessageGen(int Race, string Text)
     {
         FindObjectOfType<AudioManager>().Play("notif");
-       GameObject MezTrans = Instantiate(ThisTrans.GetChild(0).gameObject, Vector3.zero, Quaternion.identity, ThisTrans);
+       GameObject Notice = Instantiate(ThisTrans.GetChild(0).gameObject, Vector3.zero, Quaternion.identity, ThisTrans);
 
         // Each live notice takes a 100-unit slot, so the third open notice (MessCount 2) lands at
         // y = -200. A lift still pending in MoveDown moves this notice too, so it starts that
         // many slots lower.
-        MezTrans.transform.localPosition = new Vector3(0, -100 * (MessCount + MoveDown), 0);
+        Notice.transform.localPosition = new Vector3(0, -100 * (MessCount + MoveDown), 0);
         MessCount++;
 
-        MezTrans.GetComponent<NotifMesage>().Mess = Text;
-        MezTrans.GetComponent<NotifMesage>().Race = Rase;
-        MezTrans.GetComponent<NotifMesage>().SetMess = true;
-        MezTrans.GetComponent<NotifMesage>().DoTimer = true;
-        MezTrans.SetActive(true);
+        Notice.GetComponent<NotifMesage>().Mess = Text;
+        Notice.GetComponent<NotifMesage>().Race = Race;
+        Notice.GetComponent<NotifMesage>().SetMess = true;
+        Notice.GetComponent<NotifMesage>().DoTimer = true;
+        Notice.SetActive(true);
     }
 
     void Start()
@@ -52,8 +52,7 @@ public class Notifications : MonoBehaviour
             // Index 0 is the template and must stay where it is.
             for (int i = 1; i < transform.childCount; i++)
             {
-                float temp_y = transform.GetChild(i).localPosition.y;
-                transform.GetChild(i).localPosition = new Vector3(0, temp_y + 100 * MoveDown, 0);
+                transform.GetChild(i).localPosition = new Vector3(0, transform.GetChild(i).localPosition.y + 100 * MoveDown, 0);
             }
 
             MoveDown = 0 ;
