@@ -16,8 +16,8 @@ public class CargoShip : MonoBehaviour
     bool HaveFuel = true;
     int RaceBulletKill;
 
-    bool SendedInfo;
-    float Timer;
+    bool RouteCounted;
+    float FuelTimer;
     // Start is called before the first frame update
     void Start()
     {
@@ -198,10 +198,10 @@ public class CargoShip : MonoBehaviour
         // Every two scaled seconds the ship pays fuel of 500 times the sum of tech values 2 and 3
         // from its race's resources; for example, values 1 and 1 cost 1000. If the race cannot
         // pay, the ship stops until a later check succeeds.
-        Timer += Time.deltaTime;
-        if (Timer >= 2)
+        FuelTimer += Time.deltaTime;
+        if (FuelTimer >= 2)
         {
-            Timer = 0;
+            FuelTimer = 0;
             if (Race == 1 && GameLogic.Resou_A >= (GameLogic.TechRes_A[2] + GameLogic.TechRes_A[3]) * 500)
             {
                 GameLogic.Resou_A -= (GameLogic.TechRes_A[2] + GameLogic.TechRes_A[3]) * 500;
@@ -284,9 +284,9 @@ public class CargoShip : MonoBehaviour
         if (MainGoalNum != 0)
         {
             // The counter is raised once per ship; arrival and destruction each lower it again.
-            if (!SendedInfo)
+            if (!RouteCounted)
             {
-                SendedInfo = true;
+                RouteCounted = true;
                 if (Race == 1)
                 {
                     if (MainGoalNum == 2)

@@ -6,7 +6,7 @@ public class ShipAttacker : MonoBehaviour
 
 
 	public int MainGoalNum;
-	int Lmask ;
+	int EnemyMask ;
 	Transform Goal;
 	bool HaveMainGoal;
 	float Health = 50;
@@ -15,20 +15,20 @@ public class ShipAttacker : MonoBehaviour
 	public GameObject ThisBullet;
 	int Race;
 	int RaceBulletKill;
-	float Timer = 0;
-	bool SendedInfo = false;
-	float TimerR=0;
+	float FireTimer = 0;
+	bool RouteCounted = false;
+	float FuelTimer=0;
 
 	
 
 	// Start is called before the first frame update
 	void Start()
     {
-        // The layer decides the faction: 21, 22, 23 map to Race 1, 2, 3, and Lmask is set to the
-        // other two layers as enemies.
-        if (gameObject.layer == 21) { Lmask = (1 << 22) + (1 << 23); Race = 1; };
-        if (gameObject.layer == 22) { Lmask = (1 << 21) + (1 << 23); Race = 2; };
-        if (gameObject.layer == 23) { Lmask = (1 << 21) + (1 << 22); Race = 3; };
+        // The layer decides the faction: 21, 22, 23 map to Race 1, 2, 3, and EnemyMask is set to
+        // the other two layers as enemies.
+        if (gameObject.layer == 21) { EnemyMask = (1 << 22) + (1 << 23); Race = 1; };
+        if (gameObject.layer == 22) { EnemyMask = (1 << 21) + (1 << 23); Race = 2; };
+        if (gameObject.layer == 23) { EnemyMask = (1 << 21) + (1 << 22); Race = 3; };
         // Ignores collisions between each faction's layer and layers 15 to 17, so these ship
         // layers never collide with them.
         Physics.IgnoreLayerCollision(17, 23, true);
@@ -144,9 +144,9 @@ public class ShipAttacker : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-		TimerR = TimerR + Time.deltaTime ;
-		if (TimerR >= 2) {
-			TimerR=0;
+		FuelTimer = FuelTimer + Time.deltaTime ;
+		if (FuelTimer >= 2) {
+			FuelTimer=0;
 			
 			// Every 2 seconds the ship burns (attack tech + defence tech) * 400 of its faction's
 			// resources; e.g. techs 2 and 3 cost 2000. If the stock is short, HaveFuel turns false
@@ -178,8 +178,8 @@ public class ShipAttacker : MonoBehaviour
 		if (MainGoalNum != 0  ) {
 			// Counts this ship once on its route so planet strikes and deaths can decrement the
 			// same counter.
-			if (!SendedInfo) {
-				SendedInfo = true;
+			if (!RouteCounted) {
+				RouteCounted = true;
 				if (Race == 1) { if (MainGoalNum == 2) { GameLogic.AH_A_Ship++; } else if (MainGoalNum == 3) { GameLogic.OA_A_Ship++; } }
 				else if (Race == 2) { if (MainGoalNum == 1) { GameLogic.AH_H_Ship++; } else if (MainGoalNum == 3) { GameLogic.HO_H_Ship++; } }
 				else if (Race == 3) { if (MainGoalNum == 2) { GameLogic.HO_O_Ship++; } else if (MainGoalNum == 1) { GameLogic.OA_O_Ship++; } }
@@ -190,7 +190,7 @@ public class ShipAttacker : MonoBehaviour
 			
 
 
-			Collider[] cols = Physics.OverlapSphere(transform.position, 4, Lmask, QueryTriggerInteraction.Collide);
+			Collider[] cols = Physics.OverlapSphere(transform.position, 4, EnemyMask, QueryTriggerInteraction.Collide);
 
 			// Takes the first collider tagged Attack, or the first Cargo if none has been chased
 			// yet; setting i past Length ends the loop. Cargo is chased at most once per ship.
@@ -205,11 +205,11 @@ public class ShipAttacker : MonoBehaviour
 			if (HaveMainGoal && HaveFuel)  {  if ((Goal.position - transform.position).magnitude < 10) { transform.Translate(new Vector3(0, 0, 1) * Time.deltaTime * GameLogic.BaseSpeed * 5); } else {transform.Translate(new Vector3(0, 0, 1) * Time.deltaTime * GameLogic.BaseSpeed);}}
 			else if (HaveFuel)  {  if (Goal != null) { if ((Goal.position - transform.position).magnitude > 2) { transform.Translate(new Vector3(0, 0, 1) * Time.deltaTime * GameLogic.BaseSpeed); } }
 
-															if (Timer > 0.5f) {
+															if (FireTimer > 0.5f) {
 																Instantiate(ThisBullet, transform.position, transform.rotation, transform.parent);
-																Timer = 0;
+																FireTimer = 0;
 															}
-															else { Timer = Timer + Time.deltaTime; }  }
+															else { FireTimer = FireTimer + Time.deltaTime; }  }
 
 
 			// Turns only around the vertical axis by keeping its own height, so Translate along
