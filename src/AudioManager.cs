@@ -11,7 +11,7 @@ public class AudioManager : MonoBehaviour
     public static AudioManager instance;
 
     public Sound[] sounds;
-    int Rol = 0;
+    int NextTrack = 0;
     float Timer = 240;
     void Awake()
     {
@@ -64,19 +64,19 @@ public class AudioManager : MonoBehaviour
         if (Timer >= 240)
         {
             Timer = 0;
-            if (Rol == 0)
+            if (NextTrack == 0)
             {
-                Rol++;
+                NextTrack++;
                 Play("M1");
             }
-            else if (Rol == 1)
+            else if (NextTrack == 1)
             {
-                Rol++;
+                NextTrack++;
                 Play("M2");
             }
-            else if (Rol == 2)
+            else if (NextTrack == 2)
             {
-                Rol = 0;
+                NextTrack = 0;
                 Play("M3");
             }
         }

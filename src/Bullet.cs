@@ -3,11 +3,11 @@ using UnityEngine;
 public class Bullet : MonoBehaviour
 {
     public float Speed = 0.1f;
-    Rigidbody BL;
+    Rigidbody Body;
     // Start is called before the first frame update
     void Start()
     {
-        BL = this.transform.GetComponent<Rigidbody>();
+        Body = this.transform.GetComponent<Rigidbody>();
         // Bullets expire after two seconds even if they hit nothing.
         Destroy(transform.gameObject, 2);
 
@@ -23,6 +23,6 @@ public class Bullet : MonoBehaviour
     {
         // Force scales with simulation speed through the scaled deltaTime, so at speed 0 bullets
         // gain no thrust.
-        BL.AddRelativeForce(0, 0, Speed * Time.deltaTime, ForceMode.VelocityChange);
+        Body.AddRelativeForce(0, 0, Speed * Time.deltaTime, ForceMode.VelocityChange);
     }
 }

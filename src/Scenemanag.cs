@@ -18,7 +18,7 @@ public class Scenemanag : MonoBehaviour
     /// </summary>
     public void LoadSceene(string scene)
     {
-        StartCoroutine(LDscene(scene));
+        StartCoroutine(LoadAfterTransition(scene));
     }
    
     public void ExitGame()
@@ -36,7 +36,7 @@ public class Scenemanag : MonoBehaviour
         Application.OpenURL("https://music.example/track");
     }
 
-    IEnumerator LDscene(string scene)
+    IEnumerator LoadAfterTransition(string scene)
     {
         // The Animator needs an "End" trigger; the 1.5 second wait should cover the fade clip's
         // length.
